@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No members; the component only marks objects.
+/// </summary>
+public class DrawGizmos : MonoBehaviour
+{
+}

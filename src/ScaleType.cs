@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Axis or axes along which scaling is applied.
+/// </summary>
+public enum ScaleType
+{
+    Horizontal,
+    Vertical,
+    Both
+}
