@@ -1,5 +1,5 @@
 using UnityEngine;
-public delegate void FullScreenAdClosed ();
+using AdmobAdLib;
 public class AdvertisementManager : MonoBehaviour,IAds
 {
 	public Texture2D progressBackground;

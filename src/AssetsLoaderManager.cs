@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
+using AdmobAdLib;
 
 /// <summary>
 /// Drives screen transitions: starts the outgoing animation, swaps interfaces or scenes at the

@@ -496,7 +496,7 @@ public class GameManager : Singleton<GameManager>
 				}
 				if(typeToLoad == LoadingType.Popup)
 				{
-					assetsLoader.Load(whatToLoad);
+					assetsLoader.Load(whatToLoad, gameObject);
 				}
 				if(typeToLoad == LoadingType.Interface)
 				{
@@ -563,6 +563,10 @@ public class GameManager : Singleton<GameManager>
 	void LoadCloudData()
 	{
 		cloudSaveManager.onCloudLoadingDone += CloudLoadingIsDone;
+		// With no cloud save the event has already loaded the local one, which must stay.
+		SavedProperties cloudData = cloudSaveManager.CloudLoad();
+		if(cloudData != null)
+			gameStatus.LoadGameStatus(cloudData);
 	}
 
 	void LoadLocalData()
@@ -624,7 +628,7 @@ public class GameManager : Singleton<GameManager>
 	}
 	
 	/// <summary>
-	/// Any result other than Succes falls back to the local save, for example when the game starts
+	/// Any result other than SUCCESS falls back to the local save, for example when the game starts
 	/// offline.
 	/// </summary>
 	void CloudLoadingIsDone(LoadMessages error)
@@ -634,7 +638,7 @@ public class GameManager : Singleton<GameManager>
 		DebugMessages.Write("cloud load event received-> " + error);
 		
 		
-		if(error == LoadMessages.Succes)
+		if(error == LoadMessages.SUCCESS)
 		{
 			saveLoaded = true;
 		}else{
@@ -653,7 +657,7 @@ public class GameManager : Singleton<GameManager>
 		saveManger.onLoadingDone -= LocalLoadingIsDone;
 		
 		DebugMessages.Write("load event received-> " + error);
-		if(error == LoadMessages.Succes)
+		if(error == LoadMessages.SUCCESS)
 		{
 			saveLoaded = true;
 		}

@@ -91,7 +91,7 @@ public abstract class GenericInterfaceController : MonoBehaviour
 
     }
 
-    public virtual void LoadNewInterface(string GUIInterfaceNames, GameObject interfaceToDestroy, bool autotransition, LoadingDirection direction, string LoadingGraphicsEnum)
+    public virtual void LoadNewInterface(string GUIInterfaceNames, GameObject interfaceToDestroy, bool autotransition, LoadingDirection direction, string LoadingGraphicsEnum = nameof(LoadingGraphics.LoadingPrefab))
     {
         loader.Load(GUIInterfaceNames, interfaceToDestroy, autotransition, direction, LoadingGraphicsEnum);
     }

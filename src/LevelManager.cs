@@ -360,6 +360,7 @@ public class LevelManager : Singleton<LevelManager>,ILevelController {
 	
 	private void OnDestroy(){
 		Debug.Log("OnDestroy");
+		ResumeGame();
 		tipManager.onTipChanged -= new TipManager.TipChanged(TipChanged);
 		tipManager.StopTipManager();
 		playerController.onCarCollided -=  new Motorcicle.CarCollided(ManageTriggerCollisions);

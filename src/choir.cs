@@ -13,5 +13,6 @@ public enum Keys
     down,
     left,
     right,
+    none,
 
 }
