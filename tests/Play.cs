@@ -15,9 +15,10 @@ public class Play
 {
 	static readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests");
 
-	public Play(params string[] fields) : this(true, fields) { }
+	public Play(params string[] fields) : this(true, null, fields) { }
 
-	public Play(bool freshSaves, params string[] fields)
+	/// <summary>With freshSaves off the saves of the last run stay; a seed is stored as the local save before the start.</summary>
+	public Play(bool freshSaves, SavedProperties seed, params string[] fields)
 	{
 		Host.Reset();
 		Directory.CreateDirectory(folder);
@@ -28,6 +29,7 @@ public class Play
 			File.Delete(PlayerPrefs.path);
 			File.Delete(CloudStorage.path);
 		}
+		if (seed != null) new SaveManager().Save(seed);
 		AssetsLoaderManager.nrLoaded = 0;
 		foreach (FieldInfo f in typeof(FbEvents).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) f.SetValue(null, null);
 		Scenes.Start();
@@ -35,9 +37,10 @@ public class Play
 	}
 
 	/// <summary>Starts with the logo, ad and video off and waits for the title screen.</summary>
-	public static Play Title(params string[] fields)
+	public static Play Title(params string[] fields) { return Title(null, fields); }
+	public static Play Title(SavedProperties seed, params string[] fields)
 	{
-		Play play = new Play(new[] { "showLogo=false", "ads=false", "showVideo=false" }.Concat(fields).ToArray());
+		Play play = new Play(true, seed, new[] { "showLogo=false", "ads=false", "showVideo=false" }.Concat(fields).ToArray());
 		play.Wait(2.5f);
 		return play;
 	}
@@ -56,6 +59,12 @@ public class Play
 	{
 		Click(button);
 		Wait(seconds);
+	}
+
+	/// <summary>A save whose title story was seen, with the coins given.</summary>
+	public static SavedProperties Seed(int coins)
+	{
+		return new SavedProperties { totalCoins = coins, showTitleStory = false };
 	}
 
 	public static bool Shown(string name) { return GameObject.Find(name) != null; }
