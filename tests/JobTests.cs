@@ -340,3 +340,207 @@ public class LevelJobTests
 		Assert.True(Play.Shown("LevelSelect"));
 	}
 }
+
+public class ServiceJobTests
+{
+	static bool Banner { get { return AdmobAdLib.AdmobAd.Instance().bannerShown; } }
+
+	[Fact]
+	public void AdsShowTheFullScreenAdBannersInterstitialsAndUnityAds()
+	{
+		Play play = new Play("showLogo=false", "showVideo=false", "showGuiButtons=true");
+		play.Wait(0.5f);
+		Assert.True(Banner);
+		play.Click(1216, 680);
+		Assert.True(Banner);
+		play.Wait(10);
+		play.Click(1216, 680);
+		Assert.False(Banner);
+		play.Wait(2.5f);
+		Assert.True(Play.Shown("TitleScreen"));
+		play.Click(340, 590);
+		Assert.True(Banner);
+		play.Click(566, 590);
+		Assert.False(Banner);
+		AdvertisementManager ads = GameObject.Find("GameManager").GetComponent<AdvertisementManager>();
+		Assert.True(ads.IsInterstitialLoaded());
+		play.Click(113, 390);
+		Assert.False(ads.IsInterstitialLoaded());
+		play.Wait(0.1f);
+		Assert.True(ads.IsInterstitialLoaded());
+		play.ToLevel(0);
+		Assert.Equal(0, UnityEngine.Advertisements.Advertisement.shown);
+		play.Go("MenuButton_InGameInterface", 0.5f);
+		play.Go("RestartButton_InGameMenuPopup", 3);
+		Assert.Equal(1, UnityEngine.Advertisements.Advertisement.shown);
+		Assert.Equal("0/3", Play.Text("CurrentParkingText"));
+	}
+
+	[Fact]
+	public void TheWholeSaveSurvivesARestart()
+	{
+		Play play = Play.Title(Play.Seed(2500));
+		play.Go("PlayButton_TitleScreen");
+		play.Go("ArrowRightButton_Upgrades");
+		play.Go("Car0Button_Upgrades", 0.5f);
+		play.Go("YesButton_ExitConfirmationPopup", 0.5f);
+		new Play(false, null, "showLogo=false", "ads=false", "showVideo=false").Wait(2.5f);
+		Assert.Equal(500, Play.Status.savedProperties.totalCoins);
+		Assert.Equal(1, Play.Status.savedProperties.currentCar);
+		Assert.Equal(0, Play.Status.savedProperties.carProperties[1].price);
+		Assert.Equal(LevelStatus.Locked, Play.Status.savedProperties.levels[2][9].levelStatus);
+	}
+
+	[Fact]
+	public void TextsAreReadFromGameTextXml()
+	{
+		Play.Title();
+		IMultilanguage texts = Singleton<GameManager>.Instance.GetTextmanager();
+		Assert.Equal("Play", texts.GetText(TextIds.play_id.ToString()));
+		TextMesh mesh = new GameObject("Label").AddComponent<TextMesh>();
+		mesh.gameObject.AddComponent<MeshRenderer>();
+		texts.GetTextWithoutFormating("aaa_id", mesh);
+		Assert.Equal("aaa", mesh.text);
+		texts.SetCurrentLanguage(SuportedLanguages.FR);
+		Assert.Throws<System.NullReferenceException>(() => texts.GetText("play_id"));
+		texts.SetCurrentLanguage(SuportedLanguages.EN);
+	}
+
+	[Fact]
+	public void SoundsPlayFadeStopAndFollowTheVolumes()
+	{
+		Play play = Play.Title();
+		ISound sound = Singleton<GameManager>.Instance.GetSoundManager();
+		sound.AddLoopSound("Ingame", true, true);
+		play.Wait(0.5f);
+		AudioSource music = Play.Sounds.Single(s => s.clip.name == "Ingame");
+		Assert.InRange(music.volume, 0.4f, 0.6f);
+		play.Wait(1);
+		Assert.Equal(1, music.volume);
+		Assert.False(Play.Playing("MainSound"));
+		new GameObject("Title").AddComponent<AnimationEvents>().PlayPopSound();
+		sound.AddFxSound("Hit");
+		SpecialSounds engine = new SpecialSounds("Car1");
+		sound.AddSpecialSound(engine);
+		sound.SetFxVolume(0.5f);
+		Assert.Equal(0.5f, Play.Sounds.Single(s => s.clip.name == "Pop3").volume);
+		Assert.Equal(0.5f, engine.audioSource.volume);
+		play.Wait(1.1f);
+		Assert.False(Play.Playing("Hit"));
+		Assert.True(Play.Playing("Car1"));
+		sound.ChangeMusicState();
+		Assert.Equal(0, music.volume);
+		sound.ChangeMusicState();
+		sound.StopSoundsWithFade();
+		play.Wait(1.1f);
+		Assert.Empty(Play.Sounds);
+		sound.DestroySpecialSound(engine);
+		sound.DestroyAllSounds();
+		play.Wait(0.1f);
+		Assert.Empty(GameObject.Find("GUICamera").GetComponentsInChildren<AudioSource>());
+	}
+}
+
+public class ScreenHelperTests
+{
+	static T Add<T>(string name, float x = 0, float y = 100) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = new Vector3(x, y, 0);
+		return go.AddComponent<T>();
+	}
+
+	[Fact]
+	public void LayoutHelpersPlaceScaleAndSortObjects()
+	{
+		Play play = Play.Title();
+		Alignament align = Add<Alignament>("Corner");
+		align.positon = AlignPosition.TopRight;
+		ScaleObject scale = Add<ScaleObject>("Wide");
+		scale.scaleType = ScaleType.Both;
+		SortLayer sort = Add<SortLayer>("Sorted");
+		sort.gameObject.AddComponent<SpriteRenderer>();
+		sort.sortingLayerName = "UI";
+		sort.orderInLayer = 3;
+		GameObject kept = new GameObject("Kept");
+		kept.AddComponent<DontDestroyOnLoad>();
+		play.Wait(0.1f);
+		Assert.Equal(GeneralFunctions.ScreenToWorld(new Vector2(Screen.width, 0), CameraManager.guiCamera).x, align.transform.position.x, 3);
+		Assert.Equal(new Vector3(1, 1, 1), scale.transform.localScale);
+		Assert.Equal("UI", sort.renderer.sortingLayerName);
+		Assert.Equal(3, sort.renderer.sortingOrder);
+		Assert.False(GeneralFunctions.IsMobile());
+		Assert.Equal(16f / 9f, CameraManager.GetAspectRatio(), 3);
+		play.ToLevel(0);
+		Assert.True(Play.Shown("Kept"));
+		Assert.False(Play.Shown("Corner"));
+		Assert.Equal(GameObject.Find("Main Camera").GetComponent<Camera>(), CameraManager.GetSceneCamera());
+	}
+
+	[Fact]
+	public void MotionHelpersRotateFollowAndFreeze()
+	{
+		Play play = Play.Title();
+		MC_AutoRotate spin = Add<MC_AutoRotate>("Spin");
+		spin.rotation = new Vector3(0, 90, 0);
+		SwarmCenter swarm = Add<SwarmCenter>("Swarm");
+		swarm.speed = 30;
+		FollowObject follow = Add<FollowObject>("Follower");
+		follow.objToFollow = spin.transform;
+		follow.objToLookAt = Add<Transform>("Target", 0, 100).transform;
+		follow.objToLookAt.position = new Vector3(5, 100, 0);
+		RotationFreeze freeze = Add<RotationFreeze>("Frozen");
+		freeze.FreezeY = false;
+		freeze.transform.eulerAngles = new Vector3(20, 30, 40);
+		play.Wait(0.05f);
+		float heading = swarm.transform.eulerAngles.y, turned = spin.transform.eulerAngles.y;
+		play.Wait(1);
+		Assert.Equal(turned + 90, spin.transform.eulerAngles.y, 0.5);
+		Assert.Equal((heading + 30) % 360, swarm.transform.eulerAngles.y, 0.5);
+		Assert.Equal(spin.transform.position, follow.transform.position);
+		Assert.Equal(90, follow.transform.eulerAngles.y, 1);
+		Assert.True(Quaternion.Angle(Quaternion.Euler(0, 30, 0), freeze.transform.rotation) < 0.1f);
+	}
+
+	[Fact]
+	public void HoverFpsAndCursorHelpersFollowThePointer()
+	{
+		Play play = Play.Title();
+		ChangeSpriteButtonStates states = GameObject.Find("Star").AddComponent<ChangeSpriteButtonStates>();
+		states.gameObject.AddComponent<SpriteRenderer>();
+		states.sprite = states.scale = true;
+		states.normalTexture = new Sprite { name = "normal" };
+		states.hoverTexture = new Sprite { name = "hover" };
+		states.objToScale = states.transform;
+		states.scaleValue = 1.2f;
+		Add<HUDFPS>("Fps");
+		CursorManager cursor = Add<CursorManager>("Cursor");
+		cursor.hoverCursor = new Texture2D { name = "hand" };
+		play.Wait(0.6f);
+		Assert.Equal("60.00 FPS", HUDFPS.displayFPS);
+		Assert.Equal("normal", states.GetComponent<SpriteRenderer>().sprite.name);
+		Program.Command(new[] { "hold", "Star" });
+		Program.Command(new[] { "release", "Star" });
+		play.Wait(0.1f);
+		Assert.Equal("hover", states.GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal(1.2f, states.transform.localScale.x, 3);
+		cursor.SetHoverCursor();
+		Assert.Equal(new[] { "Cursor.SetCursor default", "Cursor.SetCursor hand" }, Host.requests.Where(r => r.StartsWith("Cursor")));
+	}
+
+	[Fact]
+	public void ImageEffectsSetTheirMaterialForTheRenderer()
+	{
+		Play.Title();
+		TwirlEffect twirl = Add<TwirlEffect>("Twirl");
+		VortexEffect vortex = twirl.gameObject.AddComponent<VortexEffect>();
+		SepiaToneEffect sepia = twirl.gameObject.AddComponent<SepiaToneEffect>();
+		foreach (Component effect in new Component[] { twirl, vortex, sepia })
+			effect.GetType().GetMethod("OnRenderImage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(effect, new object[] { new RenderTexture(), new RenderTexture() });
+		Material material = (Material)typeof(ImageEffectBase).GetProperty("material", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vortex);
+		Vector4 centerRadius = (Vector4)material.values["_CenterRadius"];
+		Assert.Equal(0.4f, centerRadius.z);
+		Assert.Equal(50 * Mathf.Deg2Rad, (float)material.values["_Angle"], 3);
+	}
+}
