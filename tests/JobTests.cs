@@ -116,10 +116,7 @@ public class MenuJobTests
 	[Fact]
 	public void BuyingACarPaysOwnsSelectsAndSaves()
 	{
-		Play play = Play.Title(Play.Seed(2500));
-		play.Go("PlayButton_TitleScreen");
-		play.Go("ArrowRightButton_Upgrades");
-		play.Go("Car0Button_Upgrades", 0.5f);
+		Play play = Play.BuySecondCar(2500);
 		Assert.Equal("Buy this car for\n2000?", Play.Text("ExitText"));
 		play.Go("YesButton_ExitConfirmationPopup", 0.5f);
 		Assert.Equal("Owned", Play.Text("Car0ButtonText"));
@@ -132,10 +129,7 @@ public class MenuJobTests
 	[Fact]
 	public void TooFewCoinsOpenTheShopWhoseRewardsPayOnce()
 	{
-		Play play = Play.Title(Play.Seed(100));
-		play.Go("PlayButton_TitleScreen");
-		play.Go("ArrowRightButton_Upgrades");
-		play.Go("Car0Button_Upgrades", 0.5f);
+		Play play = Play.BuySecondCar(100);
 		Assert.True(Play.Shown("NotEnoughMoneyPopup"));
 		play.Go("YesButton_ExitConfirmationPopup");
 		Assert.True(Play.Shown("Shop"));
@@ -154,10 +148,7 @@ public class MenuJobTests
 	[Fact]
 	public void NotEnoughMoneyNoClosesThePopup()
 	{
-		Play play = Play.Title(Play.Seed(100));
-		play.Go("PlayButton_TitleScreen");
-		play.Go("ArrowRightButton_Upgrades");
-		play.Go("Car0Button_Upgrades", 0.5f);
+		Play play = Play.BuySecondCar(100);
 		play.Go("NoButton_ExitConfirmationPopup", 0.5f);
 		Assert.False(Play.Shown("NotEnoughMoneyPopup"));
 		play.Go("ArrowRightButton_Upgrades");
@@ -379,10 +370,7 @@ public class ServiceJobTests
 	[Fact]
 	public void TheWholeSaveSurvivesARestart()
 	{
-		Play play = Play.Title(Play.Seed(2500));
-		play.Go("PlayButton_TitleScreen");
-		play.Go("ArrowRightButton_Upgrades");
-		play.Go("Car0Button_Upgrades", 0.5f);
+		Play play = Play.BuySecondCar(2500);
 		play.Go("YesButton_ExitConfirmationPopup", 0.5f);
 		new Play(false, null, "showLogo=false", "ads=false", "showVideo=false").Wait(2.5f);
 		Assert.Equal(500, Play.Status.savedProperties.totalCoins);

@@ -87,6 +87,16 @@ public class Play
 		Go("NextButton_LevelSelect", 3);
 	}
 
+	/// <summary>From a title with the coins given, to the garage's second car and its buy button.</summary>
+	public static Play BuySecondCar(int coins)
+	{
+		Play play = Title(Seed(coins));
+		play.Go("PlayButton_TitleScreen");
+		play.Go("ArrowRightButton_Upgrades");
+		play.Go("Car0Button_Upgrades", 0.5f);
+		return play;
+	}
+
 	/// <summary>Drives to the next delivery point and stays until the delivery is made.</summary>
 	public void Deliver()
 	{

@@ -221,10 +221,7 @@ public class ScreenRuleTests
 	[Fact]
 	public void ACarCostingExactlyTheCoinsCanBeBought()
 	{
-		Play play = Play.Title(Play.Seed(2000));
-		play.Go("PlayButton_TitleScreen");
-		play.Go("ArrowRightButton_Upgrades");
-		play.Go("Car0Button_Upgrades", 0.5f);
+		Play play = Play.BuySecondCar(2000);
 		Assert.True(Play.Shown("BuyConfirmationPopup"));
 		play.Go("NoButton_ExitConfirmationPopup", 0.5f);
 		Assert.Equal("Buy\n2000", Play.Text("Car0ButtonText"));
