@@ -240,15 +240,7 @@ public class LevelJobTests
 		Assert.True(Play.Shown("LevelSelect"));
 	}
 
-	static Play CompleteFirstLevel()
-	{
-		Play play = Play.Title(Play.Seed(0));
-		play.ToLevel(0);
-		play.Deliver();
-		play.Deliver();
-		play.Deliver();
-		return play;
-	}
+	static Play CompleteFirstLevel() { return Play.CompleteLevel(Play.Seed(0), 0); }
 
 	[Fact]
 	public void LevelCompletedPopupShowsTheResultAndNextPlaysOn()
@@ -286,12 +278,7 @@ public class LevelJobTests
 		seed.currentLevel = 29;
 		seed.worldStatus = new[] { 1, 1, 1 };
 		seed.levels[2][9].levelStatus = LevelStatus.Unlocked;
-		Play play = Play.Title(seed);
-		play.ToLevel(-1);
-		play.Deliver();
-		play.Deliver();
-		play.Deliver();
-		return play;
+		return Play.CompleteLevel(seed, -1);
 	}
 
 	[Fact]

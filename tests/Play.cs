@@ -97,6 +97,17 @@ public class Play
 		return play;
 	}
 
+	/// <summary>From a title with the given save, plays the given level (-1: the one selected) to its end.</summary>
+	public static Play CompleteLevel(SavedProperties seed, int level)
+	{
+		Play play = Title(seed);
+		play.ToLevel(level);
+		play.Deliver();
+		play.Deliver();
+		play.Deliver();
+		return play;
+	}
+
 	/// <summary>Drives to the next delivery point and stays until the delivery is made.</summary>
 	public void Deliver()
 	{

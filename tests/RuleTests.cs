@@ -143,13 +143,9 @@ public class LevelRuleTests
 		Assert.Equal("210", Play.Text("CashText"));
 	}
 
-	static Play CompleteLevel(SavedProperties seed, int level)
+	static Play CompleteLevelThenNext(SavedProperties seed, int level)
 	{
-		Play play = Play.Title(seed);
-		play.ToLevel(level);
-		play.Deliver();
-		play.Deliver();
-		play.Deliver();
+		Play play = Play.CompleteLevel(seed, level);
 		play.Go("NextLevelButton_LevelCompletedPopup", 3);
 		return play;
 	}
@@ -157,7 +153,7 @@ public class LevelRuleTests
 	[Fact]
 	public void NextLevelShowsTheCarStoryOnceACarIsAffordable()
 	{
-		CompleteLevel(Play.Seed(1900), 0);
+		CompleteLevelThenNext(Play.Seed(1900), 0);
 		Assert.StartsWith("Super!", Play.Text("StoryText"));
 		Assert.False(Play.Status.savedProperties.showCarStory);
 		Assert.Equal(Story.CarStory, Play.Status.story);
@@ -171,7 +167,7 @@ public class LevelRuleTests
 		seed.showCarStory = false;
 		for (int i = 0; i < 9; i++) seed.levels[0][i].levelStatus = LevelStatus.Excelent;
 		seed.levels[0][9].levelStatus = LevelStatus.Unlocked;
-		Play play = CompleteLevel(seed, -1);
+		Play play = CompleteLevelThenNext(seed, -1);
 		Assert.StartsWith("I'm ready to move in the suburbs", Play.Text("StoryText"));
 		play.Go("CloseBG");
 		Assert.True(Play.Shown("LevelSelect"));
@@ -184,7 +180,7 @@ public class LevelRuleTests
 		SavedProperties seed = Play.Seed(0);
 		seed.currentLevel = 9;
 		seed.levels[0][9].levelStatus = LevelStatus.Unlocked;
-		CompleteLevel(seed, -1);
+		CompleteLevelThenNext(seed, -1);
 		Assert.True(Play.Shown("LevelSelect"));
 		Assert.Equal(9, Play.Stored.currentLevel);
 	}

@@ -602,17 +602,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (values == null)
-				{
-					values = new Dictionary<string, string>();
-					if (File.Exists(path))
-						foreach (string line in File.ReadAllLines(path))
-						{
-							int tab = line.IndexOf('\t');
-							if (tab > 0) values[Uri.UnescapeDataString(line.Substring(0, tab))] = Uri.UnescapeDataString(line.Substring(tab + 1));
-						}
-				}
-				return values;
+				return values ?? (values = ReadFile(path));
 			}
 		}
 		internal static void Reset() { values = null; }
@@ -625,9 +615,23 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Values[key] = value; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
-		public static void Save()
+		public static void Save() { WriteFile(path, Values); }
+
+		// A file of escaped key-value lines; the cloud stand-in keeps its saves the same way.
+		internal static Dictionary<string, string> ReadFile(string file)
 		{
-			File.WriteAllLines(path, Values.Select(p => Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(p.Value)));
+			Dictionary<string, string> read = new Dictionary<string, string>();
+			if (File.Exists(file))
+				foreach (string line in File.ReadAllLines(file))
+				{
+					int tab = line.IndexOf('\t');
+					if (tab > 0) read[Uri.UnescapeDataString(line.Substring(0, tab))] = Uri.UnescapeDataString(line.Substring(tab + 1));
+				}
+			return read;
+		}
+		internal static void WriteFile(string file, Dictionary<string, string> entries)
+		{
+			File.WriteAllLines(file, entries.Select(p => Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(p.Value)));
 		}
 	}
 }
