@@ -1,15 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Posts the game's story on Facebook and opens the page to like; results come through FbEvents.
+/// Posts a line about delivering pizza on Facebook and opens the page to like; results come through FbEvents.
 /// </summary>
 public class FbFunctions : MonoBehaviour
 {
 	public void CallFBFeed()
 	{
 		FB.Feed("https://www.facebook.com/",
-		        "Pepperoni Pepe delivers pizza!",
-		        "I deliver pizza with my scooter, and my dream is to make Pepperoni's pizza famous in the city!",
+		        "Pizza delivered!",
+		        "I deliver hot pizza around the city with my scooter.",
 		        FeedDone);
 	}
 

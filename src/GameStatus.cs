@@ -27,6 +27,9 @@ public class GameStatus {
 	
 	public void SaveGameStatus(){
 		saveManager.Save (savedProperties);
+		ICloudSave<SavedProperties> cloudSaveManager = Singleton<GameManager>.Instance.GetCloudSaveManager ();
+		if (cloudSaveManager != null)
+			cloudSaveManager.CloudSave (savedProperties);
 	}
 
 
@@ -117,9 +120,9 @@ public class GameStatus {
 			savedProperties.levels [selectedLevel / 10] [savedProperties.currentLevel - selectedLevel / 10 * 10].levelStatus = LevelStatus.Unlocked;			//if new level > increment //***here unlock next level if not last in the world
 		}
 
-		// When the star total reaches the next world's threshold, that world opens and
-		// currentLevel jumps to its first level.
-		if (totalStars >= worldStars [selectedLevel / 10 + 1]) {
+		// When the star total reaches the next world's threshold and that world is still locked, it
+		// opens and currentLevel jumps to its first level.
+		if (totalStars >= worldStars [selectedLevel / 10 + 1] && savedProperties.worldStatus [selectedLevel / 10 + 1] != 1) {
 			for(int i =0;i < savedProperties.levels[selectedLevel/10].Length;i++){
 				// Any level in the current world still below 0 is raised to Unlocked.
 				if((int)savedProperties.levels[selectedLevel/10][i].levelStatus < 0 ){								//if its not just locked but also has less stars than levels (unlock for duplicated, unparsed bugs as well
@@ -137,7 +140,7 @@ public class GameStatus {
 		
 
 
-		if(selectedLevel == 9-currentWorld*10){
+		if(selectedLevel == 9+currentWorld*10){
 			return true;
 		}
 		return false;

@@ -11,9 +11,8 @@ public class LevelFailedPopup : GenericPopup
         }
         if(button.name == AllButtons.RestartButton_LevelFailedPopup.ToString())
         {
-            // The reload uses savedProperties.currentLevel, not selectedLevel, and adds 1 because
-            // scene names are one-based ("Level1" for index 0).
-            loader.Load("Level"+(Singleton<GameManager>.Instance.GetGameStatus().savedProperties.currentLevel+1),true,LoadingDirection.Default,LoadingGraphics.LoadingPrefab.ToString());
+            // Restart reloads the level being played by its scene name.
+            loader.Load(Application.loadedLevelName,true,LoadingDirection.Default,LoadingGraphics.LoadingPrefab.ToString());
         }
     }
 	

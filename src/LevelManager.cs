@@ -385,9 +385,8 @@ public class LevelManager : Singleton<LevelManager>,ILevelController {
             {
                
 
-                // Parsed as 9 - (level/10)*10: true only for level 9, which returns to level
-                // select instead of a world story.
-                if (gameStatus.selectedLevel == 9- gameStatus.selectedLevel/10*10)
+                // The last level of its world returns to level select instead of a world story.
+                if (gameStatus.selectedLevel == 9+ gameStatus.selectedLevel/10*10)
                 {
                     loader.LoadInterfaceInNewScene(SceneNames.MenuScene.ToString(), GUIInterfaceNames.LevelSelect.ToString(), true,LoadingDirection.Default, LoadingGraphics.LoadingPrefab.ToString());
                 }
@@ -419,7 +418,7 @@ public class LevelManager : Singleton<LevelManager>,ILevelController {
             {
                 
 
-                if (gameStatus.selectedLevel == 9- gameStatus.selectedLevel/10*10)
+                if (gameStatus.selectedLevel == 9+ gameStatus.selectedLevel/10*10)
                 {
                     loader.LoadInterfaceInNewScene(SceneNames.MenuScene.ToString(), GUIInterfaceNames.LevelSelect.ToString(), true,LoadingDirection.Default, LoadingGraphics.LoadingPrefab.ToString());
                 }

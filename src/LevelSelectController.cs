@@ -235,7 +235,12 @@ class LevelSelectController : GenericInterfaceController {
 						
 						if (levelButtons[i].transform.GetChild (j).name.Contains ("done"))
 						{
+							levelButtons[i].transform.GetChild (j).gameObject.SetActive (true);
 							levelButtons[i].transform.GetChild (j).renderer.enabled = false;
+						}
+						else if (levelButtons[i].transform.GetChild (j).name.Contains ("unlocked") || levelButtons[i].transform.GetChild (j).name.Contains ("Locked"))
+						{
+							levelButtons[i].transform.GetChild (j).gameObject.SetActive (false);
 						}
 						for (int k = 0; k < levelButtons[i].transform.GetChild (j).childCount; k++)
 						{

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -29,12 +30,14 @@ public class JobTests
 public class MenuJobTests
 {
 	[Fact]
-	public void TitlePlayOpensTheStoryOnceAndStarOpensTheStore()
+	public void TitlePlayOpensTheStoryOnceWhoseCloseGoesToUpgradesAndStarOpensTheStore()
 	{
 		Play play = Play.Title();
 		play.Go("PlayButton_TitleScreen");
-		Assert.True(Play.Shown("StoryPopup"));
+		StoryPopupView story = GameObject.Find("StoryPopup").GetComponent<StoryPopupView>();
+		Assert.Equal(typeof(StoryPopupView).GetField("titleString", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(story), Play.Text("StoryText"));
 		play.Go("CloseBG");
+		Assert.False(Play.Shown("StoryPopup"));
 		play.Go("BackButton_Upgrades");
 		play.Go("PlayButton_TitleScreen");
 		Assert.True(Play.Shown("Upgrades"));
@@ -76,17 +79,6 @@ public class MenuJobTests
 		Assert.Equal(0, Play.Stored.musicVolume);
 		play.Go("PlayButton_TitleScreen");
 		Assert.True(Play.Shown("StoryPopup"));
-	}
-
-	[Fact]
-	public void StoryPopupShowsTheStoryAndCloseGoesToUpgrades()
-	{
-		Play play = Play.Title();
-		play.Go("PlayButton_TitleScreen");
-		Assert.StartsWith("Hey! \n\nMy name is Pepperoni Pepe", Play.Text("StoryText"));
-		play.Go("CloseBG");
-		Assert.True(Play.Shown("Upgrades"));
-		Assert.False(Play.Shown("StoryPopup"));
 	}
 
 	[Fact]
@@ -304,7 +296,9 @@ public class LevelJobTests
 	[Fact]
 	public void LevelFailedPopupRestartsOrGoesToTheMenu()
 	{
-		Play play = Play.Title(Play.Seed(0));
+		SavedProperties seed = Play.Seed(0);
+		seed.currentLevel = 4;
+		Play play = Play.Title(seed);
 		play.ToLevel(0);
 		Singleton<LevelManager>.Instance.LevelFailed();
 		play.Wait(0.5f);

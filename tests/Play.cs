@@ -77,13 +77,13 @@ public class Play
 	}
 	public static bool Playing(string clip) { return Sounds.Any(s => s.clip.name == clip); }
 
-	/// <summary>From the title screen (title story already seen) to the given level.</summary>
+	/// <summary>From the title screen (title story already seen) to the given level (-1: the one selected).</summary>
 	public void ToLevel(int level)
 	{
 		Go("PlayButton_TitleScreen");
 		if (Shown("StoryPopup")) Go("CloseBG");
 		Go("NextButton_Upgrades");
-		if (level > 0) Go("Level_" + (level + 1));
+		if (level >= 0) Go("Level_" + (level + 1));
 		Go("NextButton_LevelSelect", 3);
 	}
 

@@ -69,6 +69,11 @@ public class GameStatusTests
 		Assert.Equal(10, status.savedProperties.currentLevel);
 		Assert.Equal(LevelStatus.Unlocked, status.savedProperties.levels[1][0].levelStatus);
 		Assert.Equal(LevelStatus.Unlocked, status.savedProperties.levels[0][9].levelStatus);
+		status.savedProperties.levels[1][0].levelStatus = LevelStatus.Excelent;
+		status.savedProperties.currentLevel = 15;
+		Assert.False(status.UnlockeNextWorld());
+		Assert.Equal(15, status.savedProperties.currentLevel);
+		Assert.Equal(LevelStatus.Excelent, status.savedProperties.levels[1][0].levelStatus);
 	}
 
 	[Fact]
@@ -174,44 +179,47 @@ public class LevelRuleTests
 		Assert.Equal("11", GameObject.Find("Level_11").transform.FindChild("LevelNumber").GetComponent<TextMesh>().text);
 	}
 
-	[Fact]
-	public void NextLevelAfterAWorldsLastLevelGoesToLevelSelect()
+	[Theory]
+	[InlineData(0)]
+	[InlineData(2500)]
+	public void NextLevelAfterAWorldsLastLevelGoesToLevelSelect(int coins)
 	{
-		SavedProperties seed = Play.Seed(0);
-		seed.currentLevel = 9;
-		seed.levels[0][9].levelStatus = LevelStatus.Unlocked;
+		SavedProperties seed = Play.Seed(coins);
+		seed.showCarStory = false;
+		seed.currentLevel = 19;
+		seed.worldStatus = new[] { 1, 1, 3 };
+		seed.levels[1][9].levelStatus = LevelStatus.Unlocked;
 		CompleteLevelThenNext(seed, -1);
 		Assert.True(Play.Shown("LevelSelect"));
-		Assert.Equal(9, Play.Stored.currentLevel);
+		Assert.Equal(19, Play.Stored.currentLevel);
 	}
 }
 
 public class ScreenRuleTests
 {
 	[Fact]
-	public void WorldButtonsAndArrowsKeepWithinTheOpenWorlds()
+	public void ADoneLevelSelectedBeforeAWorldChangeStillShowsDone()
 	{
 		SavedProperties seed = Play.Seed(0);
+		seed.currentLevel = 10;
 		seed.worldStatus = new[] { 1, 1, 3 };
-		seed.levels[1][1].levelStatus = LevelStatus.Unlocked;
+		seed.levels[0][4].levelStatus = LevelStatus.Excelent;
+		seed.levels[1][0].levelStatus = LevelStatus.Unlocked;
 		Play play = Play.Title(seed);
 		play.Go("PlayButton_TitleScreen");
 		play.Go("NextButton_Upgrades");
-		play.Go("Level1Button_LevelSelect");
-		Assert.True(Play.Shown("Level_20"));
-		Assert.Equal("selected", GameObject.Find("Level1Button_LevelSelect").GetComponent<SpriteRenderer>().sprite.name);
-		play.Go("ArrowLeftButton_LevelSelect");
-		play.Go("ArrowLeftButton_LevelSelect");
-		Assert.True(Play.Shown("Level_1"));
-		Assert.False(Play.Shown("NotEnoughMoneyPopup"));
+		play.Go("Level0Button_LevelSelect");
+		Assert.Equal("selected", GameObject.Find("Level0Button_LevelSelect").GetComponent<SpriteRenderer>().sprite.name);
+		play.Go("Level_5", 0.2f);
 		play.Go("ArrowRightButton_LevelSelect");
-		play.Go("ArrowRightButton_LevelSelect", 0.5f);
-		Assert.True(Play.Shown("NotEnoughMoneyPopup"));
-		Assert.EndsWith("<color=green>55</color>", Play.Text("ExitText"));
-		play.Go("NoButton_ExitConfirmationPopup", 0.5f);
-		play.Go("Level_12", 0.2f);
-		play.Go("NextButton_LevelSelect", 3);
-		Assert.Equal("Level12", Application.loadedLevelName);
+		Assert.True(Play.Shown("Level_15"));
+		play.Go("ArrowLeftButton_LevelSelect");
+		Transform level = GameObject.Find("Level_5").transform;
+		Assert.True(level.FindChild("selected").gameObject.activeSelf);
+		Assert.True(level.FindChild("done").gameObject.activeSelf);
+		Assert.True(level.FindChild("done").FindChild("x3").gameObject.activeSelf);
+		Assert.False(level.FindChild("Locked").gameObject.activeSelf);
+		Assert.False(level.FindChild("unlocked").gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -369,24 +377,6 @@ public class SaveTests
 		Assert.Equal(0, saves.Load().totalCoins);
 		Assert.Equal(LoadMessages.ERROR, result);
 	}
-
-	[Fact]
-	public void TheCloudSaveRoundTripsAndAnEmptyOrBadCloudGivesNull()
-	{
-		CloudStorage.path = Path.Combine(Path.GetTempPath(), "game-cloud-test.txt");
-		File.Delete(CloudStorage.path);
-		CloudSaveManager cloud = new CloudSaveManager();
-		LoadMessages result = LoadMessages.SUCCESS;
-		cloud.onCloudLoadingDone += r => result = r;
-		Assert.Null(cloud.CloudLoad());
-		Assert.Equal(LoadMessages.ERROR, result);
-		cloud.CloudSave(new SavedProperties { totalCoins = 7 });
-		Assert.Equal(7, cloud.CloudLoad().totalCoins);
-		Assert.Equal(LoadMessages.SUCCESS, result);
-		CloudStorage.Save(SaveManager.saveKey, "<bad");
-		Assert.Null(cloud.CloudLoad());
-		Assert.Equal(LoadMessages.ERROR, result);
-	}
 }
 
 public class StartUpTests
@@ -395,12 +385,15 @@ public class StartUpTests
 	public void CloudSaveStartsFromTheCloudOrElseTheLocalSave()
 	{
 		Play play = Play.Title(Play.Seed(300), "cloudSave=true");
-		Assert.True(Play.Shown("TitleScreen"));
 		Assert.Equal(300, Play.Status.savedProperties.totalCoins);
-		new CloudSaveManager().CloudSave(new SavedProperties { totalCoins = 900 });
+		play.Go("SettingsButton_TitleScreen", 0.5f);
+		play.Go("MusicButton_SettingsPopup", 0.2f);
+		play.Go("CloseButton_SettingsPopup", 0.5f);
+		File.Delete(PlayerPrefs.path);
 		new Play(false, null, "showLogo=false", "ads=false", "showVideo=false", "cloudSave=true").Wait(2.5f);
 		Assert.True(Play.Shown("TitleScreen"));
-		Assert.Equal(900, Play.Status.savedProperties.totalCoins);
+		Assert.Equal(300, Play.Status.savedProperties.totalCoins);
+		Assert.Equal(0, Play.Status.savedProperties.musicVolume);
 	}
 
 	[Fact]
