@@ -6,14 +6,18 @@ using UnityEngine;
 
 /// <summary>
 /// Runs the game on the engine stand-in and takes the player's input as typed commands:
-/// wait S, click NAME, click X Y, hold KEY|NAME, release KEY|NAME, show.
+/// wait S, click NAME, click X Y, hold KEY|NAME, release KEY|NAME, network on|off, show.
 /// </summary>
 public static class Program
 {
 	public static void Main(string[] args)
 	{
 		Scenes.Start();
-		foreach (string arg in args) SetField(arg);
+		foreach (string arg in args)
+		{
+			try { SetField(arg); }
+			catch (Exception e) { Console.WriteLine("? " + arg + ": " + e.Message); }
+		}
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null)
 		{
@@ -69,11 +73,15 @@ public static class Program
 					Host.fire1 = down;
 				}
 				break;
+			case "network":
+				if (words[1] != "on" && words[1] != "off") throw new ArgumentException("network on|off");
+				Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+				break;
 			case "show":
 				Show();
 				break;
 			default:
-				Console.WriteLine("? commands: wait S, click NAME, click X Y, hold KEY|NAME, release KEY|NAME, show");
+				Console.WriteLine("? commands: wait S, click NAME, click X Y, hold KEY|NAME, release KEY|NAME, network on|off, show");
 				break;
 		}
 	}
@@ -92,6 +100,7 @@ public static class Program
 		Console.WriteLine("scene " + Application.loadedLevelName + ", time scale " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
 		foreach (GameObject root in Host.Roots()) Print(root.transform, 1);
 		foreach (string label in Host.labels) Console.WriteLine("label: " + label);
+		foreach (string texture in Host.textures) Console.WriteLine("texture: " + texture);
 		foreach (GameObject root in Host.Roots())
 			foreach (AudioSource source in root.GetComponentsInChildren<AudioSource>().Where(s => s.isPlaying))
 				Console.WriteLine("sound: " + source.clip.name + ", volume " + source.volume.ToString("0.##", CultureInfo.InvariantCulture) + (source.loop ? ", loop" : ""));

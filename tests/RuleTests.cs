@@ -262,23 +262,38 @@ public class ScreenRuleTests
 		Assert.False(points.transform.GetChild(0).gameObject.activeSelf);
 		Assert.False(parking.ActivateNextDeliveryPoint());
 	}
+}
 
+public class OfflineTests
+{
 	[Fact]
-	public void TheFullScreenAdFillsItsProgressAndClosesOnlyWhenFull()
+	public void TheFullScreenAdShowsTheOfflinePictureWhoseTapOpensTheLinkUntilTheAdIsFull()
 	{
 		Play play = new Play("showLogo=false", "showVideo=false");
-		AdvertisementManager ads = GameObject.Find("GameManager").GetComponent<AdvertisementManager>();
-		FieldInfo progress = typeof(AdvertisementManager).GetField("progress", BindingFlags.Instance | BindingFlags.NonPublic);
-		int closed = 0;
-		ads.onFullScreenAdClosed += () => closed++;
-		play.Wait(5.05f);
-		Assert.Equal(0.5f, (float)progress.GetValue(ads), 1);
-		play.Click(1216, 680);
-		Assert.Equal(0, closed);
+		Application.internetReachability = NetworkReachability.NotReachable;
+		play.Wait(5);
+		Assert.Contains("NoInternet (x:0, y:0, width:1280, height:720)", Host.textures);
+		Assert.Contains("ProgressForeground (x:0, y:664, width:640, height:36)", Host.textures);
+		play.Click(640, 360);
+		Assert.Contains("OpenURL " + AdsSettings.OfflineLink, Host.requests);
+		Assert.DoesNotContain(Host.textures, t => t.StartsWith("Close"));
 		play.Wait(5.1f);
-		Assert.Equal(1f, (float)progress.GetValue(ads));
+		Assert.Contains("ProgressForeground (x:0, y:664, width:1280, height:36)", Host.textures);
 		play.Click(1216, 680);
-		Assert.Equal(1, closed);
+		play.Wait(0.1f);
+		Assert.Empty(Host.textures);
+		Assert.Single(Host.requests, "OpenURL " + AdsSettings.OfflineLink);
+	}
+
+	[Fact]
+	public void TheShopsSharePaysNothingAndReportsTheError()
+	{
+		Play play = Play.BuySecondCar(100);
+		Application.internetReachability = NetworkReachability.NotReachable;
+		play.Go("YesButton_ExitConfirmationPopup");
+		play.Go("TweetButton", 0.2f);
+		Assert.Equal(100, Play.Status.savedProperties.totalCoins);
+		Assert.Equal(new[] { "Shop:Started", "FbShare:Started", "FbShare:Error" }, GA.API.Design.events);
 	}
 }
 

@@ -42,6 +42,9 @@ namespace UnityEngine
 		/// <summary>The labels GUI.Label drew in the last frame.</summary>
 		public static List<string> labels = new List<string>();
 		internal static List<string> drawingLabels = new List<string>();
+		/// <summary>The textures GUI.DrawTexture drew in the last frame, each with its rect.</summary>
+		public static List<string> textures = new List<string>();
+		internal static List<string> drawingTextures = new List<string>();
 		/// <summary>What was asked of the device: URLs opened, movies played, cursors set.</summary>
 		public static List<string> requests = new List<string>();
 		public static string resourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
@@ -65,7 +68,7 @@ namespace UnityEngine
 			pendingStart.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
 			deferred = null; buildingPrefab = false; sceneToLoad = null; fixedAccumulator = 0;
 			frame = 0; quit = false; keys.Clear(); previousKeys.Clear(); fire1 = previousFire1 = false;
-			mousePosition = Vector3.zero; labels.Clear(); drawingLabels.Clear(); requests.Clear();
+			mousePosition = Vector3.zero; labels.Clear(); drawingLabels.Clear(); textures.Clear(); drawingTextures.Clear(); requests.Clear();
 			Time.Reset();
 			Application.loadedLevelName = null;
 			Application.loadedLevel = 0;
@@ -463,8 +466,10 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour b in Behaviours()) if (b.started) Send(b, "LateUpdate", null, false);
 			drawingLabels = new List<string>();
+			drawingTextures = new List<string>();
 			foreach (MonoBehaviour b in Behaviours()) if (b.started) Send(b, "OnGUI", null, false);
 			labels = drawingLabels;
+			textures = drawingTextures;
 			while (destroyQueue.Count > 0)
 			{
 				Object o = destroyQueue[0];
@@ -525,8 +530,13 @@ namespace UnityEngine
 		public static bool GetButtonDown(string name) { return name == "Fire1" && Host.fire1 && !Host.previousFire1; }
 		public static bool GetButtonUp(string name) { return name == "Fire1" && !Host.fire1 && Host.previousFire1; }
 		public static Vector3 mousePosition { get { return Host.mousePosition; } }
-		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException("index", "there are no touches"); }
+		// The pointer is one touch while it is pressed, as a tap on the phone: Began on the press frame, Ended on release.
+		public static int touchCount { get { return Host.fire1 || Host.previousFire1 ? 1 : 0; } }
+		public static Touch GetTouch(int index)
+		{
+			if (index >= touchCount) throw new ArgumentOutOfRangeException("index", "there are no touches");
+			return new Touch { phase = !Host.fire1 ? TouchPhase.Ended : Host.previousFire1 ? TouchPhase.Stationary : TouchPhase.Began, position = Host.mousePosition };
+		}
 	}
 
 	public enum RuntimePlatform { OSXEditor, WindowsEditor, OSXPlayer, WindowsPlayer, LinuxPlayer, IPhonePlayer, Android, WP8Player }

@@ -151,7 +151,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static void DrawTexture(Rect position, Texture image) { }
+		public static void DrawTexture(Rect position, Texture image) { Host.drawingTextures.Add(image.name + " " + position); }
 		public static void Label(Rect position, string text) { Host.drawingLabels.Add(text); }
 		// True when "Fire1" is released inside the rect; GUI rects count y from the top.
 		public static bool Button(Rect position, string text)
