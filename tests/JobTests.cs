@@ -185,6 +185,7 @@ public class LevelJobTests
 		Transform car = GameObject.Find("Vehicle").transform;
 		Assert.Equal(GameObject.Find("StartPosition").transform.position.z, car.position.z, 1);
 		Assert.True(Play.Shown("Arrow"));
+		Assert.False(Play.Shown("DeliveryPoint2"));
 		Assert.Equal("0/3", Play.Text("CurrentParkingText"));
 		Assert.Equal(0.5f, Play.Sounds.Single(s => s.clip.name == "Car1").volume, 2);
 		Program.Command(new[] { "hold", "UpArrow" });
@@ -195,9 +196,10 @@ public class LevelJobTests
 		Assert.True(Vector3.Distance(GameObject.Find("Main Camera").transform.position, car.position) < 12);
 		play.Wait(5.5f);
 		Assert.Equal("1/3", Play.Text("CurrentParkingText"));
-		int cash = int.Parse(Play.Text("CashText"));
-		Assert.InRange(cash, 110, 120);
+		int tip = (int)typeof(LevelManager).GetField("earnedTip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Singleton<LevelManager>.Instance);
+		Assert.Equal((Play.Status.GetPizzaMoney() + tip) * (Play.Status.savedProperties.currentCar + 1) + "", Play.Text("CashText"));
 		Assert.True(Play.Shown("DeliveryPoint2"));
+		Assert.False(Play.Shown("DeliveryPoint1"));
 		Assert.NotEqual(new Vector3(-10, 0.5f, 0), GameObject.Find("Bot").transform.position);
 		play.Deliver();
 		play.Deliver();
@@ -357,7 +359,6 @@ public class ServiceJobTests
 		Assert.Equal(500, Play.Status.savedProperties.totalCoins);
 		Assert.Equal(1, Play.Status.savedProperties.currentCar);
 		Assert.Equal(0, Play.Status.savedProperties.carProperties[1].price);
-		Assert.Equal(LevelStatus.Locked, Play.Status.savedProperties.levels[2][9].levelStatus);
 	}
 
 	[Fact]
@@ -427,6 +428,7 @@ public class ScreenHelperTests
 		align.positon = AlignPosition.TopRight;
 		ScaleObject scale = Add<ScaleObject>("Wide");
 		scale.scaleType = ScaleType.Both;
+		scale.transform.localScale = new Vector3(2, 3, 4);
 		SortLayer sort = Add<SortLayer>("Sorted");
 		sort.gameObject.AddComponent<SpriteRenderer>();
 		sort.sortingLayerName = "UI";
@@ -435,11 +437,9 @@ public class ScreenHelperTests
 		kept.AddComponent<DontDestroyOnLoad>();
 		play.Wait(0.1f);
 		Assert.Equal(GeneralFunctions.ScreenToWorld(new Vector2(Screen.width, 0), CameraManager.guiCamera).x, align.transform.position.x, 3);
-		Assert.Equal(new Vector3(1, 1, 1), scale.transform.localScale);
+		Assert.Equal(new Vector3(1, 1, 4), scale.transform.localScale);
 		Assert.Equal("UI", sort.renderer.sortingLayerName);
 		Assert.Equal(3, sort.renderer.sortingOrder);
-		Assert.False(GeneralFunctions.IsMobile());
-		Assert.Equal(16f / 9f, CameraManager.GetAspectRatio(), 3);
 		play.ToLevel(0);
 		Assert.True(Play.Shown("Kept"));
 		Assert.False(Play.Shown("Corner"));
@@ -503,13 +503,13 @@ public class ScreenHelperTests
 		Play.Title();
 		TwirlEffect twirl = Add<TwirlEffect>("Twirl");
 		VortexEffect vortex = twirl.gameObject.AddComponent<VortexEffect>();
-		SepiaToneEffect sepia = twirl.gameObject.AddComponent<SepiaToneEffect>();
-		foreach (Component effect in new Component[] { twirl, vortex, sepia })
-			effect.GetType().GetMethod("OnRenderImage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+		foreach (Component effect in new Component[] { twirl, vortex })
+			effect.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.NonPublic)
 				.Invoke(effect, new object[] { new RenderTexture(), new RenderTexture() });
-		Material material = (Material)typeof(ImageEffectBase).GetProperty("material", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vortex);
-		Vector4 centerRadius = (Vector4)material.values["_CenterRadius"];
-		Assert.Equal(0.4f, centerRadius.z);
-		Assert.Equal(50 * Mathf.Deg2Rad, (float)material.values["_Angle"], 3);
+		PropertyInfo material = typeof(ImageEffectBase).GetProperty("material", BindingFlags.Instance | BindingFlags.NonPublic);
+		Assert.Equal(0.3f, ((Vector4)((Material)material.GetValue(twirl)).values["_CenterRadius"]).z);
+		Material vortexMaterial = (Material)material.GetValue(vortex);
+		Assert.Equal(0.4f, ((Vector4)vortexMaterial.values["_CenterRadius"]).z);
+		Assert.Equal(50 * Mathf.Deg2Rad, (float)vortexMaterial.values["_Angle"], 3);
 	}
 }

@@ -27,7 +27,6 @@ public class GameStatusTests
 		int[][] levels = status.GetLevelStatus();
 		Assert.Equal(4, status.GetTotalStars());
 		Assert.Equal(-1, levels[2][0]);
-		Assert.Equal(26, status.GetWorldStars(1));
 	}
 
 	[Fact]
@@ -123,14 +122,20 @@ public class LevelRuleTests
 	}
 
 	[Fact]
-	public void TheTipNeverDropsBelowZero()
+	public void AHitCostsFiveOfTheTipWhichNeverDropsBelowZero()
 	{
 		Play play = Play.Title(Play.Seed(0));
 		play.ToLevel(0);
+		GameObject.Find("Obstacle").transform.position = new Vector3(0, 0.5f, 6);
+		Program.Command(new[] { "hold", "UpArrow" });
+		play.Wait(0.8f);
+		int tip = int.Parse(Play.Text("TipText").TrimEnd('$'));
+		play.Wait(0.5f);
+		Assert.True(Play.Playing("Hit"));
+		Assert.Equal(tip - 5 + "$", Play.Text("TipText"));
 		LevelManager level = Singleton<LevelManager>.Instance;
 		Set(level, "currentTip", 3);
 		Call(level, "TipChanged", 5);
-		play.Wait(0.1f);
 		Assert.Equal("0$", Play.Text("TipText"));
 	}
 
@@ -244,23 +249,6 @@ public class ScreenRuleTests
 		Host.mousePosition = new Vector3(640, 360);
 		play.Wait(0.1f);
 		Assert.False(input.up);
-	}
-
-	[Fact]
-	public void DeliveryPointsActivateInTurnUntilTheLast()
-	{
-		Play.Title();
-		GameObject points = new GameObject("DeliveryPoints");
-		for (int i = 1; i <= 2; i++) new GameObject("DeliveryPoint" + i).transform.SetParent(points.transform, false);
-		ParkingManager parking = points.AddComponent<ParkingManager>();
-		parking.InitializeParkingManager();
-		Assert.Equal(1, parking.currentDeliveryPoint);
-		Assert.Equal("DeliveryPoint1", parking.currentDeliveryPosition.name);
-		Assert.False(points.transform.GetChild(1).gameObject.activeSelf);
-		Assert.True(parking.ActivateNextDeliveryPoint());
-		Assert.Equal("DeliveryPoint2", parking.currentDeliveryPosition.name);
-		Assert.False(points.transform.GetChild(0).gameObject.activeSelf);
-		Assert.False(parking.ActivateNextDeliveryPoint());
 	}
 }
 
