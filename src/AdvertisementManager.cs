@@ -79,6 +79,8 @@ public class AdvertisementManager : MonoBehaviour,IAds
 		showFullScreenAdd = true;
 		if (adReceived)
 			AdmobAd.Instance ().ShowBannerAd ();
+		else
+			LoadBannerAd (bannerID);
 	}
 
 	void Update ()
@@ -87,10 +89,10 @@ public class AdvertisementManager : MonoBehaviour,IAds
 
 		// Timer only runs while the ad is shown and the close button is not yet available.
 		if (showFullScreenAdd && !canBeClosed) {
-			// With timeScale below 1, deltaTime is scaled down, so it is multiplied by 1000 to
-			// keep the countdown moving; at timeScale 0 deltaTime is 0 and the bar stalls.
+			// With timeScale below 1, deltaTime is scaled down, so the unscaled time keeps the
+			// countdown in real seconds, also at timeScale 0.
 			if (Time.timeScale < 1)
-				currentTime += Time.deltaTime * 1000;
+				currentTime += Time.unscaledDeltaTime;
 			else
 				currentTime += Time.deltaTime;
 
@@ -110,8 +112,8 @@ public class AdvertisementManager : MonoBehaviour,IAds
 		print ("aaaaaaaaaaaaaa");
 		canBeClosed = false;
 		showFullScreenAdd = false;
-		// Cleared so the next full-screen ad waits for a fresh AdReceived, but this does not
-		// resubscribe to OnReceiveAd.
+		// Cleared so the next full-screen ad loads its banner again and waits for a fresh
+		// AdReceived.
 		adReceived = false;
 		currentTime = 0;
 
@@ -135,9 +137,10 @@ public class AdvertisementManager : MonoBehaviour,IAds
 	{
 		AdmobAd.Instance ().Init (interstitialId);
 		AdmobAd.Instance ().LoadInterstitialAd (true);
+		// The handlers are taken off first, so repeated loads keep one pair of them.
+		AdmobAdAgent.OnReceiveAdInterstitial -= AdLoaded;
 		AdmobAdAgent.OnReceiveAdInterstitial += AdLoaded;
-		// Each call adds another pair of handlers, so repeated loads reload and flag the
-		// interstitial several times per event.
+		AdmobAdAgent.OnDismissScreenInterstitial -= ReloadAd;
 		AdmobAdAgent.OnDismissScreenInterstitial += ReloadAd;
 	}
 

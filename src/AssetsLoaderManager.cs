@@ -223,10 +223,9 @@ public class AssetsLoaderManager : Singleton<AssetsLoaderManager>, ILoader {
         if (loadInterface)
         {
             loadInterface = false;
-            // Creates the interface in the freshly loaded scene, then waits for the closing
-            // animation to report completion.
+            // Creates the interface in the freshly loaded scene; the interface's own transition
+            // finishes it and reports the load.
             BeginLoadingInterfaceProcess();
-            loadingAnimation.onNegativeTransitionDone += new NegativeTransitionDone(LoadingLevelComplete);
         }
         else
         {

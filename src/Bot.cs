@@ -130,9 +130,8 @@ public class Bot : MonoBehaviour
         {
             currentWaypoint++;
         }
-        // The wrap uses '>' rather than '>=', so the index can equal childCount. The lookup then
-        // searches for that number.
-        if (currentWaypoint > waypointsHolder.childCount)
+        // Past the last waypoint the index wraps to 0.
+        if (currentWaypoint >= waypointsHolder.childCount)
         {
             currentWaypoint = 0;
         }

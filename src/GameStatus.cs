@@ -41,7 +41,7 @@ public class GameStatus {
 		int[][] levelStatus = new int[savedProperties.worldStatus.Length][];
 		for (int n = 0; n < savedProperties.worldStatus.Length; n++) {
 			levelStatus[n] = new int[savedProperties.levels[n].Length];
-			for (int k = 0; k < savedProperties.levels[0].Length; k++) {
+			for (int k = 0; k < savedProperties.levels[n].Length; k++) {
 				levelStatus[n][k] = (int)savedProperties.levels[n][k].levelStatus;
 				// Status values at or below 0 mean locked or unlocked with no stars, and add
 				// nothing to the total.

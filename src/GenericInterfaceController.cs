@@ -87,7 +87,10 @@ public abstract class GenericInterfaceController : MonoBehaviour
 
     private void OnDestroy()
     {
+        if (loader == null)
+            return;
         loader.onPopupWasClosed -= EnableControllerInterface;
+        loader.onInterfaceWasLoaded -= AllWasLoaded;
 
     }
 

@@ -17,10 +17,9 @@ public class HUDFPS : MonoBehaviour {
 
 	void  Update ()
 	{
-		timeleft -= Time.deltaTime;
-		// Dividing timeScale by deltaTime gives real-time FPS even when the game is slowed or
-		// paused in scale.
-		accum += Time.timeScale/Time.deltaTime;
+		timeleft -= Time.unscaledDeltaTime;
+		// Unscaled time gives real-time FPS even when the game is slowed or paused in scale.
+		accum += 1/Time.unscaledDeltaTime;
 		++frames;
 		// Interval ended - update the displayed text and start new interval
 		if (timeleft <= 0.0) {

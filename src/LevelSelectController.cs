@@ -150,7 +150,8 @@ class LevelSelectController : GenericInterfaceController {
 	public void GoNextWorld (int direction)
 	{
 		// Kept within 0 to availableWorlds-1. Stepping past the last available world shows the
-		// stars popup instead of animating, and stepping below 0 does nothing.
+		// stars popup instead of animating, unless it is the last world; stepping below 0 does
+		// nothing.
 		currentWorld = currentWorld + direction;
 		
 		if (currentWorld < 0)
@@ -161,7 +162,7 @@ class LevelSelectController : GenericInterfaceController {
 			if (currentWorld >= availableWorlds)
 		{
 			currentWorld = availableWorlds - 1;
-            if (currentWorld < 3)
+            if (currentWorld < nrWorlds - 1)
             {
                 ShownotEnoughStarsPopup();
             }

@@ -65,10 +65,10 @@ public class LoadingAnimationManager : MonoBehaviour, ILoadingAnimation
 		SpriteRenderer renderer = loadingPrefab.transform.FindChild("LoadingBackground").GetComponent<SpriteRenderer>();
 		loadingPrefab.GetComponent<ScaleObject>().ChangeScale();
 		
-		// The half size is multiplied by the root's local scale. For example, bounds 4 wide at
-		// scale 1.5 gives 4 / 2 * 1.5 = 3.
-		textureDimensionX = (renderer.bounds.size.x / 2) * loadingPrefab.transform.localScale.x; //Half loadingTexture x dimension
-		textureDimensionY = (renderer.bounds.size.y / 2) * loadingPrefab.transform.localScale.y; //Half loadingTexture y dimension
+		// The world bounds already hold the root's scale, so the half size is taken as it is. For
+		// example, bounds 4 wide give 2 at any scale.
+		textureDimensionX = renderer.bounds.size.x / 2; //Half loadingTexture x dimension
+		textureDimensionY = renderer.bounds.size.y / 2; //Half loadingTexture y dimension
 		
 		//Set object in screen pos
 		switch(dir)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Text.RegularExpressions;
 
 public class ParkingManager : MonoBehaviour {
 
@@ -31,7 +32,7 @@ public class ParkingManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Advances to the next point and enables only children whose name contains that number;
+	/// Advances to the next point and enables only the child whose name holds that number;
 	/// returns false once past the last.
 	/// </summary>
 	public bool ActivateNextDeliveryPoint(){
@@ -39,10 +40,9 @@ public class ParkingManager : MonoBehaviour {
 		currentDeliveryPoint++;
 		if(deliveryPointsholder.childCount >= 1 && currentDeliveryPoint <= totalDeliveryPoints){
 			for(int i = 0; i < deliveryPointsholder.childCount; i++){
-				// Contains matching means point 1 also matches names holding "10", "11" and so on,
-				// so with ten or more points several children can be active and the last match
-				// becomes the position.
-				if(deliveryPointsholder.GetChild(i).name.Contains(currentDeliveryPoint.ToString())){
+				// The whole number in the name is compared, so point 1 does not also match "10",
+				// "11" and so on.
+				if(Regex.Match(deliveryPointsholder.GetChild(i).name, "[0-9]+").Value == currentDeliveryPoint.ToString()){
 					deliveryPointsholder.GetChild(i).gameObject.SetActive(true);
 					
 					currentDeliveryPosition = deliveryPointsholder.GetChild(i);

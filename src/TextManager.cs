@@ -130,8 +130,7 @@ public class TextManager : IMultilanguage
         string[] words = text.Split(' ');
         for (int i = 0; i < words.Length; i++)
         {
-            // No space is added to the measured string here, so the width test runs on
-            // concatenated words and reads slightly narrower than the text shown.
+            // The measured string holds the spaces between words, as the text shown does.
             tempString += words[i];
             mesh.text = tempString;
             Vector3 temp = mesh.transform.eulerAngles;
@@ -150,6 +149,7 @@ public class TextManager : IMultilanguage
             else
             {
                 finalString = finalString + words[i] + " ";
+                tempString += " ";
             }
         }
         mesh.text = finalString;
@@ -223,6 +223,7 @@ public class TextManager : IMultilanguage
                     else
                     {
                         finalString = finalString + words[i] + " ";
+                        tempString += " ";
                     }
                 }
                 mesh.text = finalString;
@@ -309,6 +310,7 @@ public class TextManager : IMultilanguage
                     else
                     {
                         finalString = finalString + words[i] + " ";
+                        tempString += " ";
                     }
                 }
                 mesh.text = finalString;
@@ -428,6 +430,7 @@ public class TextManager : IMultilanguage
                     else
                     {
                         finalString = finalString + words[i] + " ";
+                        tempString += " ";
                     }
                 }
                 mesh.text = finalString;

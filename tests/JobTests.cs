@@ -258,8 +258,11 @@ public class LevelJobTests
 	public void LevelCompletedMenuGoesToALevelSelectWhoseBackReachesAWorkingGarage()
 	{
 		Play play = CompleteFirstLevel();
+		int loaded = 0;
+		Singleton<GameManager>.Instance.GetAssetLoader().onInterfaceWasLoaded += name => loaded++;
 		play.Go("MenuButton_LevelCompletedPopup", 3);
 		Assert.True(Play.Shown("LevelSelect"));
+		Assert.Equal(1, loaded);
 		Assert.True(Play.Playing("MainSound"));
 		play.Go("BackButton_LevelSelect");
 		play.Go("ArrowRightButton_Upgrades");
@@ -348,6 +351,9 @@ public class ServiceJobTests
 		play.Go("RestartButton_InGameMenuPopup", 3);
 		Assert.Equal(1, UnityEngine.Advertisements.Advertisement.shown);
 		Assert.Equal("0/3", Play.Text("CurrentParkingText"));
+		play.Click(113, 590);
+		play.Wait(0.1f);
+		Assert.True(Banner);
 	}
 
 	[Fact]

@@ -24,8 +24,9 @@ public class GameStatusTests
 		status.savedProperties.levels[0][0].levelStatus = LevelStatus.Excelent;
 		status.savedProperties.levels[1][9].levelStatus = LevelStatus.Ok;
 		status.savedProperties.levels[0][1].levelStatus = LevelStatus.Unlocked;
+		status.savedProperties.levels[2] = status.savedProperties.levels[2].Append(new Level(50, LevelStatus.Good)).ToArray();
 		int[][] levels = status.GetLevelStatus();
-		Assert.Equal(4, status.GetTotalStars());
+		Assert.Equal(6, status.GetTotalStars());
 		Assert.Equal(-1, levels[2][0]);
 	}
 
@@ -105,6 +106,18 @@ public class LevelRuleTests
 	static void Set(object target, string field, object value)
 	{
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	[Fact]
+	public void WithTenOrMorePointsOnlyThePointOfThatNumberIsActive()
+	{
+		Host.Reset();
+		Transform points = new GameObject("DeliveryPoints").transform;
+		for (int i = 1; i <= 11; i++) new GameObject("DeliveryPoint" + i).transform.SetParent(points, false);
+		ParkingManager parking = new GameObject("Parking").AddComponent<ParkingManager>();
+		parking.InitializeParkingManager();
+		Assert.Equal("DeliveryPoint1", parking.currentDeliveryPosition.name);
+		Assert.Single(Enumerable.Range(0, 11), i => points.GetChild(i).gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -203,11 +216,11 @@ public class LevelRuleTests
 public class ScreenRuleTests
 {
 	[Fact]
-	public void ADoneLevelSelectedBeforeAWorldChangeStillShowsDone()
+	public void WorldArrowsStopAtTheLastWorldAndADoneSelectedLevelStillShowsDone()
 	{
 		SavedProperties seed = Play.Seed(0);
 		seed.currentLevel = 10;
-		seed.worldStatus = new[] { 1, 1, 3 };
+		seed.worldStatus = new[] { 1, 1, 1 };
 		seed.levels[0][4].levelStatus = LevelStatus.Excelent;
 		seed.levels[1][0].levelStatus = LevelStatus.Unlocked;
 		Play play = Play.Title(seed);
@@ -218,6 +231,11 @@ public class ScreenRuleTests
 		play.Go("Level_5", 0.2f);
 		play.Go("ArrowRightButton_LevelSelect");
 		Assert.True(Play.Shown("Level_15"));
+		play.Go("ArrowRightButton_LevelSelect");
+		play.Go("ArrowRightButton_LevelSelect");
+		Assert.False(Play.Shown("NotEnoughMoneyPopup"));
+		Assert.True(Play.Shown("Level_25"));
+		play.Go("ArrowLeftButton_LevelSelect");
 		play.Go("ArrowLeftButton_LevelSelect");
 		Transform level = GameObject.Find("Level_5").transform;
 		Assert.True(level.FindChild("selected").gameObject.activeSelf);
