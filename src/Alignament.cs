@@ -26,31 +26,31 @@ public class Alignament: MonoBehaviour
         {
             // The depth passed is minus the camera's z, which is the distance to the z = 0 plane
             // when the camera sits on negative z, so the point lands on that plane.
-            Vector3 newLeftSidePoz = CameraManager.guiCamera.ScreenToWorldPoint(new Vector3(0, 0, -
+            Vector3 cornerPoz = CameraManager.guiCamera.ScreenToWorldPoint(new Vector3(0, 0, -
                                                                                 CameraManager.guiCamera.transform.position.z));
             // Only x is taken from the corner; y and z keep their current values.
-            gameObject.transform.position = new Vector3(newLeftSidePoz.x, gameObject.transform.position.y,
+            gameObject.transform.position = new Vector3(cornerPoz.x, gameObject.transform.position.y,
                                                             gameObject.transform.position.z);
         }
         if (positon == AlignPosition.BottomRight)
         {
-            Vector3 newLeftSidePoz = CameraManager.guiCamera.ScreenToWorldPoint(new Vector3(Screen.width, 0, -
+            Vector3 cornerPoz = CameraManager.guiCamera.ScreenToWorldPoint(new Vector3(Screen.width, 0, -
                                                                                 CameraManager.guiCamera.transform.position.z));
-            gameObject.transform.position = new Vector3(newLeftSidePoz.x, gameObject.transform.position.y,
+            gameObject.transform.position = new Vector3(cornerPoz.x, gameObject.transform.position.y,
                                                             gameObject.transform.position.z);
         }
         if (positon == AlignPosition.TopLeft)
         {
-            Vector3 newLeftSidePoz = CameraManager.guiCamera.ScreenToWorldPoint(new Vector3(0, Screen.height, -
+            Vector3 cornerPoz = CameraManager.guiCamera.ScreenToWorldPoint(new Vector3(0, Screen.height, -
                                                                                 CameraManager.guiCamera.transform.position.z));
-            gameObject.transform.position = new Vector3(newLeftSidePoz.x, gameObject.transform.position.y,
+            gameObject.transform.position = new Vector3(cornerPoz.x, gameObject.transform.position.y,
                                                             gameObject.transform.position.z);
         }
         if (positon == AlignPosition.TopRight)
         {
-            Vector3 newLeftSidePoz = CameraManager.guiCamera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, -
+            Vector3 cornerPoz = CameraManager.guiCamera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, -
                                                                                 CameraManager.guiCamera.transform.position.z));
-            gameObject.transform.position = new Vector3(newLeftSidePoz.x, gameObject.transform.position.y,
+            gameObject.transform.position = new Vector3(cornerPoz.x, gameObject.transform.position.y,
                                                             gameObject.transform.position.z);
         }
     }
@@ -62,27 +62,27 @@ public class Alignament: MonoBehaviour
     public void ArrangeOffline(Vector2 resolution){
         if (positon == AlignPosition.BottomLeft)
         {
-            Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3(0, 0, -
+            Vector3 cornerPoz = _camera.ScreenToWorldPoint(new Vector3(0, 0, -
                                                                                 _camera.transform.position.z));
-            gameObject.transform.position = newLeftSidePoz;
+            gameObject.transform.position = cornerPoz;
         }
         if (positon == AlignPosition.BottomRight)
         {
-            Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3(resolution.x, 0, -
+            Vector3 cornerPoz = _camera.ScreenToWorldPoint(new Vector3(resolution.x, 0, -
                                                                                 _camera.transform.position.z));
-            gameObject.transform.position = newLeftSidePoz;
+            gameObject.transform.position = cornerPoz;
         }
         if (positon == AlignPosition.TopLeft)
         {
-            Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3(0, resolution.y, -
+            Vector3 cornerPoz = _camera.ScreenToWorldPoint(new Vector3(0, resolution.y, -
                                                                                 _camera.transform.position.z));
-            gameObject.transform.position = newLeftSidePoz;
+            gameObject.transform.position = cornerPoz;
         }
         if (positon == AlignPosition.TopRight)
         {
-            Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3(resolution.x, resolution.y, -
+            Vector3 cornerPoz = _camera.ScreenToWorldPoint(new Vector3(resolution.x, resolution.y, -
                                                                                 _camera.transform.position.z));
-            gameObject.transform.position = newLeftSidePoz;
+            gameObject.transform.position = cornerPoz;
         }
     }
 }

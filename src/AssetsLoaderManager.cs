@@ -186,7 +186,7 @@ public class AssetsLoaderManager : Singleton<AssetsLoaderManager>, ILoader {
             }
            
             // The transition continues right away whether or not an ad was shown.
-            Cont();
+            ContinueAfterInterstitial();
         }
         else
         {
@@ -202,9 +202,9 @@ public class AssetsLoaderManager : Singleton<AssetsLoaderManager>, ILoader {
         }
     }
 
-    private void Cont()
+    private void ContinueAfterInterstitial()
     {
-        AdmobAdAgent.OnDismissScreenInterstitial -= Cont;
+        AdmobAdAgent.OnDismissScreenInterstitial -= ContinueAfterInterstitial;
 
         DebugMessages.Write("continua dupa interstitial");
         if (continueTransition)

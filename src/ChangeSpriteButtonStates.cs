@@ -14,32 +14,32 @@ public class ChangeSpriteButtonStates : MonoBehaviour {
     private SpriteRenderer BG;
     private IInput inputManager;
     Vector3 currentScale;
-    bool buttonPressedScale = false;
-    bool buttonPressedSprite = false;
+    bool buttonHoveredScale = false;
+    bool buttonHoveredSprite = false;
 
     void OnDestroy(){
         // Unsubscribes so the singleton's event keeps no reference to a destroyed object.
-        inputManager.onButtonHover -= ButtonPressed;
+        inputManager.onButtonHover -= ButtonHovered;
     }
 
-    void ButtonPressed(GameObject button){
+    void ButtonHovered(GameObject button){
         // Matches by GameObject name, so every button sharing a name reacts together.
         if(button.name == gameObject.name){
-            buttonPressedScale = true;
-            buttonPressedSprite = true;
+            buttonHoveredScale = true;
+            buttonHoveredSprite = true;
         }
     }
 
     void Start(){
         BG = gameObject.GetComponent<SpriteRenderer>();
         inputManager = Singleton<GameManager>.Instance.GetInputManager();
-        inputManager.onButtonHover += ButtonPressed;
+        inputManager.onButtonHover += ButtonHovered;
         // The starting scale is saved as the rest value that ChangeScale returns to.
         currentScale = objToScale.localScale;
     }
 
     void ChangeSprite(){
-        if(buttonPressedSprite){
+        if(buttonHoveredSprite){
             if(BG.sprite != hoverTexture){
                 BG.sprite = hoverTexture;
             }
@@ -49,11 +49,11 @@ public class ChangeSpriteButtonStates : MonoBehaviour {
             }
         }
         // Cleared every frame, so the hover state holds only while the event keeps firing.
-        buttonPressedSprite = false;
+        buttonHoveredSprite = false;
     }
 
     void ChangeScale(){
-        if(buttonPressedScale){
+        if(buttonHoveredScale){
             if(objToScale.localScale == currentScale){
                 // Sets an absolute, uniform scale of scaleValue, not a multiple of the rest scale.
                 objToScale.localScale = new Vector3(scaleValue,scaleValue,scaleValue);
@@ -63,7 +63,7 @@ public class ChangeSpriteButtonStates : MonoBehaviour {
                 objToScale.localScale = currentScale;
             }
         }
-        buttonPressedScale = false;
+        buttonHoveredScale = false;
     }
 
     void Update(){

@@ -202,23 +202,23 @@ public class InputManager : MonoBehaviour, IInput
 	/// Each GameObject is added to activeButtons at most once, while its name is recorded every
 	/// frame it is pressed.
 	/// </summary>
-	void AddToList(GameObject nameToAdd)
+	void AddToList(GameObject buttonToAdd)
 	{
-		currentButtons.Add(nameToAdd.name);
+		currentButtons.Add(buttonToAdd.name);
 		
 		for(int i = 0; i < activeButtons.Count; i++)
 		{
-			if(activeButtons[i] == nameToAdd)
+			if(activeButtons[i] == buttonToAdd)
 			{
 				return;
 			}
 		}	
 		
-		activeButtons.Add(nameToAdd);
+		activeButtons.Add(buttonToAdd);
 	}
 
-	void RemoveFromList(GameObject nameToRemove)
+	void RemoveFromList(GameObject buttonToRemove)
 	{
-		activeButtons.Remove(nameToRemove);
+		activeButtons.Remove(buttonToRemove);
 	}
 }

@@ -261,14 +261,14 @@ public class LevelManager : Singleton<LevelManager>,ILevelController {
 		
 		// Percent of the available tip kept; e.g. 30 of 40 gives 75. With no deliveries totalTip
 		// is 0 and the division is not by a nonzero number.
-		float tip1 = (float)earnedTip / (float)totalTip * 100f;
+		float tipPercent = (float)earnedTip / (float)totalTip * 100f;
 		
-		if(tip1 > perfectTime){
+		if(tipPercent > perfectTime){
 			return 3;
 		}
 		
 		// perfectTime/2 is integer division, so perfectTime 75 makes the 2-star threshold 37.
-		if(tip1 > perfectTime/2){
+		if(tipPercent > perfectTime/2){
 			return 2;
 		}
 		

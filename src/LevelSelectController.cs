@@ -47,13 +47,13 @@ class LevelSelectController : GenericInterfaceController {
 		gameObject.AddComponent<LevelSelectView> ();
 		base.Start ();
 		
-		StartCoroutine (InitializeGenericInterfaceController ());
+		StartCoroutine (InitializeLevelSelectController ());
 	}
 
 	/// <summary>
 	/// Polls once per frame until GameManager has a status to read.
 	/// </summary>
-	IEnumerator InitializeGenericInterfaceController () {
+	IEnumerator InitializeLevelSelectController () {
 
 		gameStatus = Singleton<GameManager>.Instance.GetGameStatus ();
 		while(gameStatus == null)

@@ -35,10 +35,10 @@ class UpgradesController : GenericInterfaceController
 		
 		base.Start ();
 
-		StartCoroutine (InitializeGenericInterfaceController ());
+		StartCoroutine (InitializeUpgradesController ());
 	}
 
-	IEnumerator InitializeGenericInterfaceController () {
+	IEnumerator InitializeUpgradesController () {
 	
 		gameStatus = Singleton<GameManager>.Instance.GetGameStatus ();
 		while(gameStatus == null)

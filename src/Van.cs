@@ -15,13 +15,13 @@ public class Van : Motorcicle {
 	
 	public override void Start (){
 		base.Start ();
-		StartCoroutine (InitializeThreeWheeler());
+		StartCoroutine (InitializeVan());
 	}
 	
 	
 	
 	//////////////////////////////////////////////////////////////////init
-	private IEnumerator InitializeThreeWheeler() {
+	private IEnumerator InitializeVan() {
 		
 		soundManager = Singleton<GameManager>.Instance.GetSoundManager();
 		while(soundManager == null)
