@@ -37,7 +37,7 @@ public class ArrowManager : MonoBehaviour
             }
             arrow.transform.position= new Vector3(carPosition.position.x, carPosition.position.y + yOffset, carPosition.position.z);
             // Y is zeroed on both points so the arrow turns only around the vertical axis.
-            arrow.transform.rotation = Quaternion.LookRotation(new Vector3(target.position.x, 0, target.position.z) - new Vector3(arrow.transform.position.x, 0, arrow.transform.position.z), Vector3.up); ;
+            arrow.transform.rotation = Quaternion.LookRotation(new Vector3(target.position.x, 0, target.position.z) - new Vector3(arrow.transform.position.x, 0, arrow.transform.position.z), Vector3.up);
         }
         else
         {

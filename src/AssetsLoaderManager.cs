@@ -90,8 +90,8 @@ public class AssetsLoaderManager : Singleton<AssetsLoaderManager>, ILoader {
 	public void LoadInterfaceInNewScene(string sceneName,string interfaceName,bool autotransition,LoadingDirection direction,string graphicForLoad){
 		loadingAnimation.StartInterfaceTransition(null,graphicForLoad,direction);
 		
-		levelToLoad = sceneName.ToString();
-		interfaceToLoad = interfaceName.ToString();		
+		levelToLoad = sceneName;
+		interfaceToLoad = interfaceName;		
 		continueTransition = autotransition;
         // Tells ContinueLevelTransition to instantiate interfaceToLoad in the new scene rather
         // than only finish the animation.
@@ -105,7 +105,7 @@ public class AssetsLoaderManager : Singleton<AssetsLoaderManager>, ILoader {
 	/// </summary>
 	public void Load(string popupName,GameObject parent){
 		GameObject popup = (GameObject) Instantiate(Resources.Load("Popups/" + popupName));
-		popup.name = popupName.ToString();
+		popup.name = popupName;
 		popup.GetComponent<GenericPopup>().SetParent(parent);
 	}
 	

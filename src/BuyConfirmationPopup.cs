@@ -11,9 +11,8 @@ public class BuyConfirmationPopup : GenericPopup {
         // starts.
         carPrice = parent.GetComponent<UpgradesController>().GetCarPrice();
         TextMesh text = GameObject.Find("ExitText").GetComponent<TextMesh>();
-        string tempText = text.text;
         // Appends the price on a new line, e.g. 300 adds "300?".
-        text.text = tempText + "\n" + carPrice + "?";
+        text.text += "\n" + carPrice + "?";
 
 	}
 	public override void PerformClickActionsPopup(GameObject button)

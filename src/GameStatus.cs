@@ -45,8 +45,8 @@ public class GameStatus {
 				levelStatus[n][k] = (int)savedProperties.levels[n][k].levelStatus;
 				// Status values at or below 0 mean locked or unlocked with no stars, and add
 				// nothing to the total.
-				if((int)levelStatus[n][k] > 0){
-				totalStars += (int)levelStatus[n][k];
+				if(levelStatus[n][k] > 0){
+				totalStars += levelStatus[n][k];
 				}
 			}
 		}
@@ -75,7 +75,7 @@ public class GameStatus {
 		}
 		// Keeps the best result; a worse replay never lowers the saved status.
 		if (savedProperties.levels [selectedLevel / 10] [selectedLevel - selectedLevel / 10 * 10].levelStatus < status) {
-			savedProperties.levels [selectedLevel / 10] [selectedLevel - selectedLevel / 10 * 10].levelStatus = (LevelStatus)((int)status);
+			savedProperties.levels [selectedLevel / 10] [selectedLevel - selectedLevel / 10 * 10].levelStatus = status;
 		}
 	}
 

@@ -61,7 +61,7 @@ public class Motorcicle : MonoBehaviour
 	public virtual void Start (){
 		// Copies the marker's local position so the mass centre can be placed from the scene
 		// rather than from collider shapes.
-		rigidbody.centerOfMass = new Vector3(centerOfMass.localPosition.x, centerOfMass.localPosition.y, centerOfMass.localPosition.z);
+		rigidbody.centerOfMass = centerOfMass.localPosition;
 		rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
 		// Baseline drag; Move raises it to 10 while steering or nearly upright and drops it back
 		// to 1 otherwise.

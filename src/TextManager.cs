@@ -59,7 +59,7 @@ public class TextManager : IMultilanguage
         {
             for (int i = 0; i < languages.SavedItems.Count; i++)
             {
-                if (languages.SavedItems[i].StringID == (stringId))
+                if (languages.SavedItems[i].StringID == stringId)
                 {
                     string temp = string.Empty;
                     if (currentLanguage == SuportedLanguages.DE)
@@ -100,11 +100,11 @@ public class TextManager : IMultilanguage
         {
             for (int i = 0; i < languages.SavedItems.Count; i++)
             {
-                if (languages.SavedItems[i].StringID == (stringId))
+                if (languages.SavedItems[i].StringID == stringId)
                 {
                     // Looks the row up a second time through GetText, so a missing translation
                     // throws from GetText before reaching the check below.
-                    string aux = GetText(stringId.ToString());
+                    string aux = GetText(stringId);
                     if (aux != null)
                     {
                         mesh.text = aux;

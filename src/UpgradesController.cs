@@ -75,7 +75,7 @@ class UpgradesController : GenericInterfaceController
 			// All cars are hidden and their start positions kept, then only the current car is
 			// shown. The saved currentCar must be 0 to 2.
 			cars[i].SetActive(false);
-			initialPoz[i] = (cars[i].transform.localPosition);
+			initialPoz[i] = cars[i].transform.localPosition;
 		}
 
 		cars[currentCar].SetActive(true);
