@@ -70,7 +70,7 @@ public class GameStatus {
 	public void SetLevelStatus(LevelStatus status){
 		UnityEngine.Debug.Log ("SAVE LEVEL " + selectedLevel + " " +  savedProperties.levels [selectedLevel / 10] [selectedLevel - selectedLevel / 10 * 10].levelStatus + " " +Application.loadedLevelName);
 		//analytics
-		if((int)savedProperties.levels [selectedLevel / 10] [selectedLevel - selectedLevel / 10 * 10].levelStatus == 0){
+		if(savedProperties.levels [selectedLevel / 10] [selectedLevel - selectedLevel / 10 * 10].levelStatus == LevelStatus.Unlocked){
 			GA.API.Design.NewEvent("Level:"+Application.loadedLevelName);
 		}
 		// Keeps the best result; a worse replay never lowers the saved status.
@@ -122,16 +122,16 @@ public class GameStatus {
 
 		// When the star total reaches the next world's threshold and that world is still locked, it
 		// opens and currentLevel jumps to its first level.
-		if (totalStars >= worldStars [selectedLevel / 10 + 1] && savedProperties.worldStatus [selectedLevel / 10 + 1] != 1) {
+		if (totalStars >= worldStars [selectedLevel / 10 + 1] && savedProperties.worldStatus [selectedLevel / 10 + 1] != (int)WorldStatus.Available) {
 			for(int i =0;i < savedProperties.levels[selectedLevel/10].Length;i++){
 				// Any level in the current world still below 0 is raised to Unlocked.
-				if((int)savedProperties.levels[selectedLevel/10][i].levelStatus < 0 ){								//if its not just locked but also has less stars than levels (unlock for duplicated, unparsed bugs as well
+				if(savedProperties.levels[selectedLevel/10][i].levelStatus < LevelStatus.Unlocked ){								//if its not just locked but also has less stars than levels (unlock for duplicated, unparsed bugs as well
 					savedProperties.levels[selectedLevel/10][i].levelStatus = LevelStatus.Unlocked;
 				}
 			}
 
 			currentWorld ++;
-			savedProperties.worldStatus[currentWorld] = 1;
+			savedProperties.worldStatus[currentWorld] = (int)WorldStatus.Available;
 			savedProperties.currentLevel = currentWorld*10;
 			savedProperties.levels [currentWorld] [savedProperties.currentLevel-currentWorld*10].levelStatus = LevelStatus.Unlocked; // first level in next world = savedCurrentLvl - current*10
 			UnityEngine.Debug.Log (" " + currentWorld +" "+ savedProperties.currentLevel);

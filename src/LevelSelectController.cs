@@ -198,14 +198,14 @@ class LevelSelectController : GenericInterfaceController {
 	{
 		for (int i = 0; i < worldStatus.Length; i++)
 		{
-			worldStatus[i] = 1;
+			worldStatus[i] = (int)WorldStatus.Available;
 		}
 		
 		for (int i = 0; i < levelsStatus.Length; i++)
 		{
 			for (int j = 0; j < levelsStatus[i].Length; j++)
 			{
-				levelsStatus[i][j] = 0;
+				levelsStatus[i][j] = (int)LevelStatus.Unlocked;
 			}
 		}
 	}
@@ -281,7 +281,7 @@ class LevelSelectController : GenericInterfaceController {
 						}
 					}
 					else
-						if (levelButtons[i].transform.GetChild (j).name.Contains ("unlocked") && levelsStatus[currentWorld][i] == 0)
+						if (levelButtons[i].transform.GetChild (j).name.Contains ("unlocked") && levelsStatus[currentWorld][i] == (int)LevelStatus.Unlocked)
 					{
 						levelButtons[i].transform.GetChild (j).renderer.enabled = false;
 					}
@@ -293,7 +293,7 @@ class LevelSelectController : GenericInterfaceController {
 			}
 			else
 			{
-				if (levelsStatus[currentWorld][i] == -1)
+				if (levelsStatus[currentWorld][i] == (int)LevelStatus.Locked)
 				{
 					levelButtons[i].collider.enabled = false;
 					
@@ -310,7 +310,7 @@ class LevelSelectController : GenericInterfaceController {
 					}
 				}
 				
-				if (levelsStatus[currentWorld][i] == 0)
+				if (levelsStatus[currentWorld][i] == (int)LevelStatus.Unlocked)
 				{
 					levelButtons[i].collider.enabled = true;
 					
@@ -390,8 +390,8 @@ class LevelSelectController : GenericInterfaceController {
 					levelButtons[i].transform.GetChild (j).gameObject.SetActive (true);
 					// The label and name are global and start at one, e.g. world 1, slot 4 gives
 					// 15 and the name "Level_15".
-					levelButtons[i].transform.GetChild (j).GetComponent<TextMesh>().text = (currentWorld * 10 + i + 1).ToString();
-					levelButtons[i].name = "Level_" + (currentWorld * 10 + i + 1);
+					levelButtons[i].transform.GetChild (j).GetComponent<TextMesh>().text = (currentWorld * nrLevels + i + 1).ToString();
+					levelButtons[i].name = "Level_" + (currentWorld * nrLevels + i + 1);
 				}
 			}
 		}
@@ -416,14 +416,14 @@ class LevelSelectController : GenericInterfaceController {
 			}
 			else
 			{
-				if (worldStatus[i] == 1)
+				if (worldStatus[i] == (int)WorldStatus.Available)
 				{
 					worldButtons[i].GetComponent<SpriteRenderer>().sprite = worldButtons[i].GetComponent<ObjectPossibleSprites>().available;
 					worldButtons[i].collider.enabled = true;
 					availableWorlds ++;
 				}
 				
-				if (worldStatus[i] == 3)
+				if (worldStatus[i] == (int)WorldStatus.Locked)
 				{
 					worldButtons[i].GetComponent<SpriteRenderer>().sprite = worldButtons[i].GetComponent<ObjectPossibleSprites>().locked;
 					worldButtons[i].collider.enabled = false;
