@@ -17,12 +17,6 @@ public class SettingsPopup : GenericPopup
     }
     #endregion
 
-    #region DATA INITIALIZATION
-
-
-
-    #endregion
-
     #region UI BUTTONS RELATED
 
 

@@ -15,12 +15,6 @@ public class ShopView : GenericInterfaceView
 
     #endregion
 
-    #region DATA INITIALIZATION
-
-
-
-    #endregion
-
     #region UI BUTTONS RELATED
 
     public override void PerformClickActions(GameObject button)

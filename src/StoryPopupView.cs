@@ -37,12 +37,6 @@ public class StoryPopupView : GenericInterfaceView
 
     #endregion
 
-    #region DATA INITIALIZATION
-
-
-
-    #endregion
-
     #region UI BUTTONS RELATED
 
     public override void PerformClickActions(GameObject button)

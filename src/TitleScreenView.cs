@@ -1,18 +1,6 @@
 public class TitleScreenView : GenericInterfaceView 
 {
 
-	#region UNITY METHODS
-	
-	
-	
-	#endregion
-	
-	#region DATA INITIALIZATION
-
-	
-	
-	#endregion
-	
 	#region UI BUTTONS RELATED
 
     public override void EnableViewInterface()

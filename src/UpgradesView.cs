@@ -12,12 +12,6 @@ public class UpgradesView : GenericInterfaceView
 
 	#endregion
 	
-	#region DATA INITIALIZATION
-
-	
-	
-	#endregion
-	
 	#region UI BUTTONS RELATED
 	
 	public override void PerformClickActions(UnityEngine.GameObject button)
