@@ -2,24 +2,24 @@ using UnityEngine;
 
 public class ScaleObject : MonoBehaviour {
 	public ScaleType scaleType;
-	float dim2;
+	float inverseReferenceAspect;
 
 	/// <summary>
 	/// Scales by the screen aspect relative to 16:9. At 1920x1080 the scale is 1.778 * 0.5625 = 1;
 	/// at 2400x1080 it is about 1.25.
 	/// </summary>
 	void Start () {
-		float dim = (float)Screen.width/(float)Screen.height;
+		float aspect = (float)Screen.width/(float)Screen.height;
 		if (Screen.width>Screen.height)
 		{
-			dim2 = 9f / 16f;
+			inverseReferenceAspect = 9f / 16f;
 		}
 		else
 		{
 			// Portrait compares against 9:16, so 1080x1920 also gives 1.
-			dim2 = 16f / 9f;
+			inverseReferenceAspect = 16f / 9f;
 		}
-		float newScale = dim * dim2;
+		float newScale = aspect * inverseReferenceAspect;
 		if(scaleType == ScaleType.Horizontal){
 			transform.localScale = new Vector3(newScale, transform.localScale.y, transform.localScale.z);
 		}
@@ -36,16 +36,16 @@ public class ScaleObject : MonoBehaviour {
     /// </summary>
     public void ChangeScale()
     {
-        float dim = (float)Screen.width / (float)Screen.height;
+        float aspect = (float)Screen.width / (float)Screen.height;
         if (Screen.width > Screen.height)
         {
-            dim2 = 9f / 16f;
+            inverseReferenceAspect = 9f / 16f;
         }
         else
         {
-            dim2 = 16f / 9f;
+            inverseReferenceAspect = 16f / 9f;
         }
-        float newScale = dim * dim2;
+        float newScale = aspect * inverseReferenceAspect;
         if (scaleType == ScaleType.Horizontal)
         {
             transform.localScale = new Vector3(newScale, transform.localScale.y, transform.localScale.z);
